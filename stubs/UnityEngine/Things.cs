@@ -19,9 +19,9 @@ namespace UnityEngine {
 
 	public class ParticleSystemRenderer : Renderer { }
 
+	/// <summary>Nothing is drawn here, so playing does nothing.</summary>
 	public class ParticleSystem : Component {
-		public bool isPlaying;
-		public void Play() => isPlaying = true;
+		public void Play() { }
 	}
 
 	public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
