@@ -14,6 +14,8 @@ public class colourBlockBehaviour : MonoBehaviour {
 	ColourPanels selectButtons;
     //the sprie for the lock
     public Sprite lockSprite;
+    //set once the palette buttons have their click listeners
+    bool listenersAdded;
 
     //returns the gameobject for the panel
     private void findPanels() {
@@ -42,8 +44,7 @@ public class colourBlockBehaviour : MonoBehaviour {
         //load the arrays and 
 		loadColours();
         createLockSprites();
-        // The second run adds another click listener to each button, so every palette click runs
-        // ColourClicked twice.
+        // The second run only sets the colours again; the click listeners are added once.
         Invoke("loadColours", 1);
 	}
 	//load all colours for each type (ball, floor, background)
@@ -55,7 +56,9 @@ public class colourBlockBehaviour : MonoBehaviour {
 			index = 0;
 			foreach (Transform child in rowPanel.transform){
                 //set the put all listeneres to the button
-				child.GetComponent<Button>().onClick.AddListener(() => { ColourClicked(child.gameObject); });
+				if (!listenersAdded) {
+					child.GetComponent<Button>().onClick.AddListener(() => { ColourClicked(child.gameObject); });
+				}
 				var colours = child.GetComponent<Button>().colors;
                 //apply to the button colors themselve
 				colours.normalColor = settings.allMaterials[index].color;
@@ -66,6 +69,7 @@ public class colourBlockBehaviour : MonoBehaviour {
 			}
 			type++;
 		}
+		listenersAdded = true;
 	}
 	//get the main predeclared buttons, that you see before opening a panel, from a given type from int
 	GameObject getButtonByType(int type) {

@@ -9,10 +9,16 @@ public class persistedSettings : MonoBehaviour {
     public int playerCurrency;
     public List<Material> allMaterials;
     public List<MaterialData> allMaterialsUnlocked; 
+    static persistedSettings instance;                                  //the copy kept across scenes
 
     void Awake() {
-        // The object lives across scene loads; a second copy comes up each time its scene is
-        // loaded again.
+        // The object lives across scene loads; a copy that comes up when its scene is loaded
+        // again removes itself, so the first one stays the only Controller.
+        if (instance != null && instance != this) {
+            Destroy(transform.gameObject);
+            return;
+        }
+        instance = this;
         DontDestroyOnLoad(transform.gameObject);                        //when changing from scene 1/2 dont remove thsi object, thats how we can persist data
         // The list is created before Load so that loaded entries can be added to it.
         allMaterialsUnlocked = new List<MaterialData> { };                       //make new fresh list

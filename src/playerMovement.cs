@@ -111,7 +111,7 @@ public class playerMovement : MonoBehaviour {
 
 			// Once playerSpeed reaches maxPlayerSpeed it stops being recalculated and stays at
 			// that value.
-			playerSpeed = basePlayerSpeed * playerStats.local_difficultyModifier;
+			playerSpeed = Mathf.Min(basePlayerSpeed * playerStats.local_difficultyModifier, maxPlayerSpeed);
 		}
 
 

@@ -11,6 +11,13 @@ public class StartTests : GameTest {
 		Assert.Equal(1, Engine.scene);
 		Assert.Null(GameObject.Find("Logo"));
 		Assert.NotNull(GameObject.Find("Controller"));
+
+		// Scene 0 loaded again brings no second Controller, and the first keeps its values.
+		Settings.playerCurrency = 120;
+		Engine.Load(0);
+		Do("frames 1");
+		Assert.Single(Engine.Live<persistedSettings>());
+		Assert.Equal(120, Settings.playerCurrency);
 	}
 
 	[Fact]

@@ -53,6 +53,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Ceil(float f) => (float)Math.Ceiling(f);
+		public static float Min(float a, float b) => Math.Min(a, b);
 	}
 
 	public static class Random {

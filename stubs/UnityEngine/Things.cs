@@ -63,7 +63,7 @@ namespace UnityEngine {
 
 	/// <summary>Ints and strings in one text file, a "key\tvalue" line each, written at each change.</summary>
 	public static class PlayerPrefs {
-		static string file = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity-stand-in", "PlayerPrefs.txt");
+		static string file = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity-stand-in", "PlayerPrefs.txt");
 		static Dictionary<string, string> values;
 
 		public static string path {
