@@ -14,7 +14,7 @@ public class persistedSettings : MonoBehaviour {
     void Awake() {
         // The object lives across scene loads; a copy that comes up when its scene is loaded
         // again removes itself, so the first one stays the only Controller.
-        if (instance != null && instance != this) {
+        if (instance != null) {
             Destroy(transform.gameObject);
             return;
         }
