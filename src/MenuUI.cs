@@ -25,8 +25,9 @@ public class MenuUI : MonoBehaviour {
         if(chestRotation.lastLoot != null) {                                                //if we bought something
             itemText.text = "The " + chestRotation.removeSM(chestRotation.lastLoot.name) + " " + chestRotation.getTypeString(chestRotation.lastLoot.type) + "!"; //update item text
         }
-        // Only ever fades the text; the alpha is not raised again when the coins reach 50 or more.
-        if(PersistedSettings.playerCurrency < 50) {                                         //if the user has enough money to buy item
+        // Only ever fades the text; the alpha is not raised again when the coins reach the chest
+        // price.
+        if(PersistedSettings.playerCurrency < chestRotation.chestPrice) {                        //if the user has enough money to buy item
             Color alpha = shopButton.color;                                                 //get colour to change opcaity to lower level
             alpha.a = 0.2f;                                                                 //set opacity low (used for dialouge into make to buy - nice)
             shopButton.color = alpha;                                                       //flick the vlaue
