@@ -140,20 +140,20 @@ public class colourBlockBehaviour : MonoBehaviour {
     }
     //updates the sprites based on the models in persistedsettings
     void updateLockSprites() {
-        int i = 0;
-        int o = 0;
+        int index = 0;
+        int type = 0;
         //for each panel
         foreach(GameObject panel in allPanels) {     
-            i = 0;
+            index = 0;
             foreach (Transform child in panel.transform) {                          //check all inner, 8 unlockables
                 // The child index is the material ID and the panel index is the type, so panel
                 // order has to match the type numbers.
-                if (settings.isUnlocked(i, o)) {                                    //if the index is unlocked - stored in variable (PersistedSettings.cs)
+                if (settings.isUnlocked(index, type)) {                            //if the index is unlocked - stored in variable (PersistedSettings.cs)
                     child.transform.Find("lock_sprite_object").gameObject.SetActive(false);     //remove the lock sprite
                 }
-                i++;
+                index++;
             }
-            o++;
+            type++;
         }
         
     }
