@@ -43,6 +43,6 @@ public class ColourPanels: MonoBehaviour {
 	}
 
 	public GameObject getActive() {									//get current panel
-		return activeList[(currentPanelActive)];
+		return activeList[currentPanelActive];
 	}
 }

@@ -63,7 +63,7 @@ public class chestRotation : MonoBehaviour {
             // The gravity is global for the scene; state 7 puts it back to -97.1.
             Physics.gravity = new Vector3(0.0F, -971.0F, 0.0F);                         //when chest is opened the gravity is raised, makes the visual effects burst quicker so the player sees it fall back down
             GetComponent<ParticleSystem>().Play();                                      //play the effects
-            chestLid.GetComponent<Rigidbody>().velocity = new Vector3(0,1,0) * 1110;    //jumpstart the fall rotation - do necassary even though gravity fixes this.
+            chestLid.GetComponent<Rigidbody>().velocity = Vector3.up * 1110;               //jumpstart the fall rotation - do necassary even though gravity fixes this.
             chooseRandomReward();                                                       //choose award for player
             addState();                                                                 //next state
 		}

@@ -40,10 +40,10 @@ public class generateNextTerrain : MonoBehaviour {
 		if(minLineLength > 0) {
 			// With the modifier at 1, min is ceil(3 - 2 + 1) = 2; it drops by 1 for every 0.5 the
 			// modifier gains.
-			this.minLineLength = Mathf.Ceil(MinLineLength - ((2 * playerStats.local_difficultyModifier)) + 1f);		//calculate the said lengths based on the difficulty of that single game
+			this.minLineLength = Mathf.Ceil(MinLineLength - (2 * playerStats.local_difficultyModifier) + 1f);		//calculate the said lengths based on the difficulty of that single game
 		}
 		if(maxLineLength > 2) {
-			this.maxLineLength = Mathf.Ceil(MaxLineLength - ((2 * playerStats.local_difficultyModifier)) + 1f);
+			this.maxLineLength = Mathf.Ceil(MaxLineLength - (2 * playerStats.local_difficultyModifier) + 1f);
 		}
 	}
 	public void generateStartBlocks() {					//genrate start, we done 10 blocks
